@@ -51,7 +51,7 @@ namespace Assets.Scripts
 			CountAnserTrue = _gameManager.CountAnswerTrue;
 			CountQuestion = _gameManager.TotalQuestion;
 
-			// A level is passed when at most 4 answers (levels 1-4) or 6 answers (levels 5-10) are missed
+			// A level is passed when at most 4 answers (levels 1-5) or 6 answers (levels 6-10) are missed
 			//Level 1
 			if(_gameManager.Level == 1 & CountQuestion - 4 <= CountAnserTrue)
 			{
@@ -102,9 +102,8 @@ namespace Assets.Scripts
 			}
 
 			//Level 5
-			if (_gameManager.Level == 5 & CountQuestion - 6 <= CountAnserTrue)
+			if (_gameManager.Level == 5 & CountQuestion - 4 <= CountAnserTrue)
 			{
-				// From level 5 up, 6 misses are allowed, so 14 correct out of 20 passes.
 				if (_gameManager.Level == _gameManager.GetLevel())
 					_gameManager.SetLevel(_gameManager.Level + 1);
 

@@ -2,9 +2,9 @@
  * Keeps one persistent GameManager that owns round state and the coin-reward countdown. It also
  * does every PlayerPrefs read and write for coins, high score, unlocked level, volumes and the
  * countdown. Awake seeds default saved values on the first run and registers the singleton, and
- * Start then loads the coins and the remaining countdown. Update handles Escape by loading the
- * previous scene and ticks the countdown toward zero. OnDestroy and OnApplicationQuit save what is
- * left, so the wait carries over restarts.
+ * Start then loads the coins, the remaining countdown and the volumes. Update handles Escape by
+ * loading the previous scene and ticks the countdown toward zero. OnDestroy and OnApplicationQuit
+ * save what is left, so the wait carries over restarts.
  */
 using Assets.Scripts.SoundsGame;
 using UnityEngine;
@@ -44,6 +44,8 @@ namespace Assets.Scripts
 			// Read from PlayerPrefs here, after Awake has seeded the defaults on a first run.
 			Coin = GetCoin();
 			TimeCurrentGetCoin = GetTimeGetCoin();
+			MusicControler.AudioSource.volume = GetVolumeMusic();
+			SoundControler.AudioSource.volume = GetVolumeSound();
 			TimeQuestion = ConstantProject.TimeQuestion;
 			TotalQuestion = 0;
 			// Level starts at 1 on every launch. The unlocked level is kept separately in

@@ -13,10 +13,11 @@ namespace Tests
 		private static IEnumerable<string> Labels => Enumerable.Range(1, 5).Select(number => Text("Answer" + number));
 
 		[Fact]
-		public void ARoundShowsLevelTimesEightDistinctPicturesWithFiveAnswersAndAClock()
+		public void ARoundShowsLevelTimesEightDistinctPicturesWithFiveAnswersInRandomOrderAndAClock()
 		{
-			Launch("click Play", "click Level1", "wait 5");
-			Assert.Equal("You need correct: 4/8", Text("Need"));
+			Saved(ConstantProject.LevelCurrent, 10);
+			Launch("click Play", "click Level10", "wait 5");
+			Assert.Equal("You need correct: 74/80", Text("Need"));
 			Assert.InRange(int.Parse(Text("Time")), 24, 25);
 			Assert.InRange(Get<Image>("Progress").fillAmount, 0.8f, 0.85f);
 			var time = Text("Time");
@@ -25,15 +26,17 @@ namespace Tests
 			Play("click Close");
 
 			var pictures = new List<string>();
-			for (var question = 1; question <= 8; question++)
+			var places = new List<int>();
+			for (var question = 1; question <= 80; question++)
 			{
-				Assert.Equal(question + "/8", Text("Count"));
+				Assert.Equal(question + "/80", Text("Count"));
 				Assert.Equal(5, Labels.Distinct().Count());
-				Assert.Contains(RightAnswer, Labels);
+				places.Add(Labels.ToList().IndexOf(RightAnswer));
 				pictures.Add(RightAnswer);
 				Answer(true);
 			}
-			Assert.Equal(8, pictures.Distinct().Count());
+			Assert.Equal(80, pictures.Distinct().Count());
+			Assert.Equal(5, places.Distinct().Count());
 		}
 
 		[Fact]

@@ -80,8 +80,6 @@ namespace UnityEngine
 
 		public bool activeInHierarchy => activeSelf && (parent == null || parent.activeInHierarchy);
 
-		public IEnumerable<GameObject> Children => children;
-
 		public void SetActive(bool value)
 		{
 			activeSelf = value;

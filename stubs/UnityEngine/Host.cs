@@ -73,8 +73,9 @@ namespace UnityEngine
 			foreach (var coroutine in Coroutines.ToList())
 			{
 				coroutine.Wait -= Time.deltaTime;
-				if (coroutine.Wait <= 0) Coroutines.Remove(coroutine);
-				if (coroutine.Wait <= 0 && coroutine.Owner != null) Step(coroutine);
+				if (coroutine.Wait > 0) continue;
+				Coroutines.Remove(coroutine);
+				if (coroutine.Owner != null) Step(coroutine);
 			}
 			releasedKey = null;
 			if (quitting) End();

@@ -89,7 +89,6 @@ namespace UnityEngine
 			foreach (var behaviour in behaviours.ToList())
 				if (behaviour != null) Send(behaviour, "OnApplicationQuit");
 			foreach (var gameObject in objects.Where(o => o.parent == null).ToList()) Object.Destroy(gameObject);
-			behaviours.Clear();
 			Coroutines.Clear();
 			PlayerPrefs.Save();
 			Running = false;
@@ -112,7 +111,6 @@ namespace UnityEngine
 		{
 			pendingScene = null;
 			foreach (var gameObject in objects.Where(o => o.parent == null && !o.kept).ToList()) Object.Destroy(gameObject);
-			behaviours.RemoveAll(b => b == null);
 			Coroutines.RemoveAll(c => c.Owner == null);
 			SceneName = scene;
 			Builders[scene]();

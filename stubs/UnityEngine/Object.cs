@@ -29,7 +29,9 @@ namespace UnityEngine
 			var behaviour = (Component)target;
 			behaviour.destroyed = true;
 			behaviour.gameObject.components.Remove(behaviour);
-			if (behaviour is MonoBehaviour mono) Host.Send(mono, "OnDestroy");
+			if (!(behaviour is MonoBehaviour mono)) return;
+			Host.behaviours.Remove(mono);
+			Host.Send(mono, "OnDestroy");
 		}
 
 		public static void DontDestroyOnLoad(Object target)

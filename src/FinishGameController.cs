@@ -50,6 +50,7 @@ namespace Assets.Scripts
 
 			CountAnserTrue = _gameManager.CountAnswerTrue;
 			CountQuestion = _gameManager.TotalQuestion;
+			CountAnserFalse = _gameManager.CountAnswerFalse;
 
 			// A level is passed when at most 4 answers (levels 1-5) or 6 answers (levels 6-10) are missed
 			//Level 1

@@ -242,10 +242,11 @@ namespace Assets.Scripts
 			SoundControler.AudioSource.Play();
 		}
 
-		//Save scortime when user move between scenes or exit the game
+		//Save scortime when the kept GameManager is destroyed as the game exits; a destroyed copy saves nothing
 		private void OnDestroy()
 		{
-			SetTimeGetCoin(TimeCurrentGetCoin);
+			if (Instance == this)
+				SetTimeGetCoin(TimeCurrentGetCoin);
 		}
 
 		//Save scortime when app is quit or click button power off

@@ -24,7 +24,7 @@ namespace Assets.Scripts.PlayGame
         /// <summary>
         /// Color answer question änd hit question
         /// </summary>
-        private static int _selectButtonint;
+        private static int _selectButtonint = 10;
         private static int _answerTrueInt;
         private static int _answerFalseInt;
         private static int _argeeButton;

@@ -106,10 +106,10 @@ namespace Assets.Scripts
 
 		private void Awake()
 		{
-			MakeIntance();
+			MakeInstance();
 		}
 
-		private void MakeIntance()
+		private void MakeInstance()
 		{
 			// A later copy, e.g. one in a reloaded scene, destroys its own GameObject and keeps
 			// the first, which DontDestroyOnLoad carries across scene loads.

@@ -23,10 +23,10 @@ namespace Assets.Scripts
 
 		private void Awake()
 		{
-			MakeIntance();
+			MakeInstance();
 		}
 
-		private void MakeIntance()
+		private void MakeInstance()
 		{
 			if (Instance != null)
 				Destroy(gameObject);

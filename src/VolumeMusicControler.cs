@@ -9,14 +9,14 @@ namespace Assets.Scripts
 
         public Slider VolumeMusic;
         /// <summary>
-        /// Read at construction, before any Awake runs, so it can be null; MakeInstant reads it
+        /// Read at construction, before any Awake runs, so it can be null; MakeInstance reads it
         /// again.
         /// </summary>
         GameManager _gameManager = GameManager.Instance;
 
         private void Awake()
         {
-            MakeInstant();
+            MakeInstance();
         }
 
         private void Start()
@@ -31,7 +31,7 @@ namespace Assets.Scripts
             _gameManager.MusicControler.AudioSource.volume = VolumeMusic.value;
         }
 
-        private void MakeInstant()
+        private void MakeInstance()
         {
             if (Instance == null)
             {

@@ -27,10 +27,10 @@ namespace Assets.Scripts
 
         void Awake()
         {
-            MakeInstant();
+            MakeInstance();
         }
 
-        private void MakeInstant()
+        private void MakeInstance()
         {
             if (Instance == null)
             {

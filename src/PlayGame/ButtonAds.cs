@@ -117,14 +117,14 @@ namespace Assets.Scripts.PlayGame
 
         void Awake()
         {
-            MakeIntance();
+            MakeInstance();
         }
 
         /// <summary>
         /// Keeps a single instance; a later copy destroys its own object and leaves the static
         /// untouched.
         /// </summary>
-        void MakeIntance()
+        void MakeInstance()
         {
             if (Instance != null)
                 Destroy(gameObject);

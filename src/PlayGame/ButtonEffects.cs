@@ -76,7 +76,7 @@ namespace Assets.Scripts.PlayGame
 
         void Awake()
         {
-            MakeInstant();
+            MakeInstance();
         }
         private void FixedUpdate()
         {
@@ -86,7 +86,7 @@ namespace Assets.Scripts.PlayGame
         /// <summary>
         /// Keeps a single instance; later copies destroy their object.
         /// </summary>
-        void MakeInstant()
+        void MakeInstance()
         {
             if (Instance != null)
                 Destroy(gameObject);

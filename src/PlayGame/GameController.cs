@@ -109,10 +109,10 @@ namespace Assets.Scripts.PlayGame
 
         void Awake()
         {
-            MakeIntance();
+            MakeInstance();
         }
 
-        void MakeIntance()
+        void MakeInstance()
         {
             if (Instance != null)
                 Destroy(gameObject);

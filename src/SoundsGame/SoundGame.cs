@@ -23,10 +23,10 @@ namespace Assets.Scripts.SoundsGame
 
         void Awake()
         {
-            MakeInstant();
+            MakeInstance();
         }
 
-        private void MakeInstant()
+        private void MakeInstance()
         {
             // A duplicate from reloading the first scene is removed here, keeping playback
             // uninterrupted.

@@ -69,8 +69,8 @@ namespace Assets.Scripts
 
 		//Path show image
 		public static string ObjectGetButtonPath = "Images/Icons/IconGold";
-		public static string SpriceOffGetCoinButtonPath = "Images/Icons/IconGoldOff";
-		public static string SpriceOnGetCoinButtonPath = "Images/Icons/IconGoldOn";
+		public static string SpriteOffGetCoinButtonPath = "Images/Icons/IconGoldOff";
+		public static string SpriteOnGetCoinButtonPath = "Images/Icons/IconGoldOn";
 
 		// Img of Level button
 		public static string ObjectLevelPath = "Images/Button/ButtonLevel";
@@ -78,7 +78,7 @@ namespace Assets.Scripts
 		/// Unlike the paths above, these two are bare names with no folder part.
 		/// </summary>
 		public static string SpriteOffLevelButtonPath = "ButtonLevelOff";
-		public static string SpriceOnLevelButtonPath = "ButtonLevelOn";
+		public static string SpriteOnLevelButtonPath = "ButtonLevelOn";
 
 		//Sound Game
 		public static string PathSoundLv01 = "Sounds/PassLevel/level_complete_01";

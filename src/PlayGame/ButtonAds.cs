@@ -37,8 +37,8 @@ namespace Assets.Scripts.PlayGame
                 _timeConfigAds = 10f;
             }
 
-            _iconOffGetCoin = Resources.Load<Sprite>(ConstantProject.SpriceOffGetCoinButtonPath);
-            _iconOnGetCoin = Resources.Load<Sprite>(ConstantProject.SpriceOnGetCoinButtonPath);
+            _iconOffGetCoin = Resources.Load<Sprite>(ConstantProject.SpriteOffGetCoinButtonPath);
+            _iconOnGetCoin = Resources.Load<Sprite>(ConstantProject.SpriteOnGetCoinButtonPath);
             _timeCountText = _getCoinButton.GetComponentInChildren<Text>();
 
             DisableButton();

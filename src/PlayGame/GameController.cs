@@ -19,7 +19,7 @@ namespace Assets.Scripts.PlayGame
         private ScenesManager _scenesManager;
 
         private Question _questionLoad = new Question();
-        private readonly Random _r = new Random();
+        private readonly Random _random = new Random();
         private float _timeAnswer;
 
         public List<Button> GroupQuestionButtons;
@@ -131,14 +131,14 @@ namespace Assets.Scripts.PlayGame
         /// </summary>
         private void MakeQuestion()
         {
-            var randomData = _questionLoad.GetQuestionses(ConstantProject.FilePathImageShow, 5);
+            var questionPool = _questionLoad.GetQuestionses(ConstantProject.FilePathImageShow, 5);
             TotalAnswer = _gameManager.Level * _gameManager.Factor;
             _listquestion = new List<Question>();
             for (var i = 0; i < TotalAnswer; i++)
             {
-                var question = randomData[_r.Next(randomData.Count)];
+                var question = questionPool[_random.Next(questionPool.Count)];
                 _listquestion.Add(question);
-                randomData.Remove(question);
+                questionPool.Remove(question);
             }
         }
         private void LoadQuestion()
@@ -146,7 +146,7 @@ namespace Assets.Scripts.PlayGame
             StatusHitAnswer = false;
             // Questions are drawn at random and removed, so the list empties after TotalAnswer
             // loads.
-            _questionLoad = _listquestion[_r.Next(_listquestion.Count)];
+            _questionLoad = _listquestion[_random.Next(_listquestion.Count)];
             _questionLoad.ListContent = _questionLoad.ChangeTheOrderOfAnswers(_questionLoad.ListContent);
             _listquestion.Remove(_questionLoad);
             foreach (var button in GroupQuestionButtons)
@@ -190,8 +190,8 @@ namespace Assets.Scripts.PlayGame
                 CoinValueText.text = _gameManager.Coin.ToString();
 
                 // Finds the one correct answer and marks its button for the hint blink.
-                var answerFalse = _questionLoad.ListContent.SingleOrDefault(i => i.Value == true);
-                IndexHitAnswer = _questionLoad.ListContent.IndexOf(answerFalse);
+                var answerTrue = _questionLoad.ListContent.SingleOrDefault(i => i.Value == true);
+                IndexHitAnswer = _questionLoad.ListContent.IndexOf(answerTrue);
                 StatusHitAnswer = true;
 
                 DisableButton(_hitButton);
@@ -250,9 +250,9 @@ namespace Assets.Scripts.PlayGame
 
                     StatusAnswer = 2;
 
-                    var answerFalse = _questionLoad.ListContent.SingleOrDefault(i => i.Value == true);
+                    var answerTrue = _questionLoad.ListContent.SingleOrDefault(i => i.Value == true);
 
-                    IndexAnswerTrue = _questionLoad.ListContent.IndexOf(answerFalse);
+                    IndexAnswerTrue = _questionLoad.ListContent.IndexOf(answerTrue);
                 }
             }
             DisableButton(_hitButton);

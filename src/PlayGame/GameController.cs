@@ -131,7 +131,7 @@ namespace Assets.Scripts.PlayGame
         /// </summary>
         private void MakeQuestion()
         {
-            var questionPool = _questionLoad.GetQuestionses(ConstantProject.FilePathImageShow, 5);
+            var questionPool = _questionLoad.GetQuestions(ConstantProject.FilePathImageShow, 5);
             TotalAnswer = _gameManager.Level * _gameManager.Factor;
             _listquestion = new List<Question>();
             for (var i = 0; i < TotalAnswer; i++)

@@ -31,26 +31,26 @@ namespace Assets.Scripts.PlayGame
         /// Builds one question per sprite in the folder; each sprite's own name is its correct
         /// answer.
         /// </summary>
-        public List<Question> GetQuestionses(string filePath, int countContentQuestion)
+        public List<Question> GetQuestions(string filePath, int countContentQuestion)
         {         
             List<string> stringsPngList = Resources.LoadAll<Sprite>(filePath)
                 .Select(i => i.name)
                 .ToList();
-            var listQuasetionse = new List<Question>();
+            var questions = new List<Question>();
             foreach (var namePng in stringsPngList)
             {
                 var question = new Question { NameSprite = namePng };
-                question.ListContent.AddRange(CreateQuestion(stringsPngList, namePng, countContentQuestion));
-                listQuasetionse.Add(question);
+                question.ListContent.AddRange(CreateAnswers(stringsPngList, namePng, countContentQuestion));
+                questions.Add(question);
             }
-            return listQuasetionse;
+            return questions;
         }
 
         /// <summary>
         /// Correct answer first, then contentQuestionCount - 1 distinct wrong names drawn from the
         /// other sprites; needs at least that many other sprites.
         /// </summary>
-        private IEnumerable<KeyValuePair<string, bool>> CreateQuestion(IEnumerable<string> contentQuestions, string nameAnswerTrue, int contentQuestionCount)
+        private IEnumerable<KeyValuePair<string, bool>> CreateAnswers(IEnumerable<string> contentQuestions, string nameAnswerTrue, int contentQuestionCount)
         {
             var answerList = new List<KeyValuePair<string, bool>>
             {
@@ -77,10 +77,10 @@ namespace Assets.Scripts.PlayGame
             var result = new List<KeyValuePair<string, bool>>();
             // A new Random seeded from the clock each call can repeat the same order for calls in
             // quick succession.
-            var r = new Random();
+            var random = new Random();
             while (answerList.Count != 0)
             {
-                int index = r.Next(answerList.Count);
+                int index = random.Next(answerList.Count);
                 KeyValuePair<string, bool> answer = answerList[index];
                 result.Add(answer);
                 answerList.Remove(answer);
@@ -102,10 +102,8 @@ namespace Assets.Scripts.PlayGame
         {
             if (question.ListContent != null)
             {
-                var reault =
-                    question.ListContent.SingleOrDefault(
+                return question.ListContent.SingleOrDefault(
                         i => i.Key == button.GetComponentInChildren<Text>().text).Value;
-                return reault;
             }
             return false;
         }

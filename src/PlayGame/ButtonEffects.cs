@@ -27,8 +27,8 @@ namespace Assets.Scripts.PlayGame
         private static int _selectButtonint = 10;
         private static int _answerTrueInt;
         private static int _answerFalseInt;
-        private static int _argeeButton;
-        private static int _hitButton;
+        private static int _indexAgreeButton;
+        private static int _hitButtonInt;
 
         private bool _isMaxColorSelect;
         private bool _isMaxColorAnswerTrue;
@@ -104,9 +104,9 @@ namespace Assets.Scripts.PlayGame
         /// </summary>
         private void AnswerTrueColorSet()
         {
-            // _argeeButton is the last index recorded by the selection blink, so it is the button
-            // the player confirmed.
-            var buttonSelect = _buttonQuestion[_argeeButton];
+            // _indexAgreeButton is the last index recorded by the selection blink, so it is the
+            // button the player confirmed.
+            var buttonSelect = _buttonQuestion[_indexAgreeButton];
             if (!_isMaxColorAnswerTrue)
             {
                 _answerTrueInt += 3;
@@ -184,7 +184,7 @@ namespace Assets.Scripts.PlayGame
                     _isMaxColorSelect = false;
                 }
             }
-            _argeeButton = GameController.IndexButtonSelected;
+            _indexAgreeButton = GameController.IndexButtonSelected;
             var color = CreateColor(_selectButtonint - 10, _selectButtonint, 220, 255);
             SetColorButton(buttonSelect, color, color, 2f);
         }
@@ -194,30 +194,30 @@ namespace Assets.Scripts.PlayGame
             var buttonSelect = _buttonQuestion[GameController.IndexHitAnswer];
             if (!_isMaxColorHitButton)
             {
-                _hitButton += 3;
+                _hitButtonInt += 3;
                 // Hint green channel moves between 50 and 150 in steps of 3.
-                if (_hitButton >= 150)
+                if (_hitButtonInt >= 150)
                 {
                     _isMaxColorHitButton = true;
                 }
             }
             else
             {
-                _hitButton -= 3;
-                if (_hitButton <= 50)
+                _hitButtonInt -= 3;
+                if (_hitButtonInt <= 50)
                 {
                     _isMaxColorHitButton = false;
                 }
             }
-            var color = CreateColor(70, _hitButton, 100, 255);
+            var color = CreateColor(70, _hitButtonInt, 100, 255);
             SetColorButton(buttonSelect, color, color, 1f);
         }
 
-        public void SetColorButton(Button button, Color32 normalColcolor, Color32 highlighColor, float colorMultiplier)
+        public void SetColorButton(Button button, Color32 normalColor, Color32 highlightColor, float colorMultiplier)
         {
             var colors = button.colors;
-            colors.normalColor = normalColcolor;
-            colors.highlightedColor = highlighColor;
+            colors.normalColor = normalColor;
+            colors.highlightedColor = highlightColor;
             colors.colorMultiplier = colorMultiplier;
             button.colors = colors;
         }

@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using AdColony;
+using Assets.Scripts.PlayGame;
 
 namespace Assets.Scripts
 {
@@ -57,7 +58,7 @@ namespace Assets.Scripts
 				// Fires only on the frame the countdown crosses zero, e.g. 0.01 left minus a 0.016
 				// frame gives -0.006.
 				if (_currencyPopupTimer <= 0)
-					Assets.Scripts.PlayGame.ButtonAds.IsClickGetCoin = false;
+					ButtonAds.IsClickGetCoin = false;
 			}
 
 			// Shows the loaded ad on the first frame after it arrives. PlayAd clears
